@@ -48,7 +48,12 @@ namespace Melmedex.Core.DataModel
         /// </summary>
         public void SetProperty(DataReference entity, string name, object value)
         {
-            GetProperties(entity)[name] = value;
+            if (!_entities.TryGetValue(entity, out var properties))
+            {
+                properties = new Dictionary<string, object>();
+                _entities[entity] = properties;
+            }
+            properties[name] = value;
         }
 
         /// <summary>
@@ -56,12 +61,7 @@ namespace Melmedex.Core.DataModel
         /// </summary>
         public Dictionary<string, object> GetProperties(DataReference entity)
         {
-            if (!_entities.TryGetValue(entity, out var properties))
-            {
-                properties = new Dictionary<string, object>();
-                _entities[entity] = properties;
-            }
-            return properties;
+            return _entities.TryGetValue(entity, out var properties) ? properties : new Dictionary<string, object>();
         }
 
         /// <summary>
